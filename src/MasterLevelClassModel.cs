@@ -1,0 +1,20 @@
+namespace Demo
+{
+    public class MasterLevelClassModel
+    {
+        /// <summary>
+        /// A level class; detail levels and subjects point back to it through IDLevelClass.
+        /// </summary>
+        public int AutoID { get; set; }
+        public string IDLevelClass { get; set; }
+        public string Description { get; set; }
+        public string URLiCon { get; set; }
+        public string StatusOpen { get; set; }
+        public string Status { get; set; }
+        public string CreateDate { get; set; }
+        public string EditDate { get; set; }
+        public string CreateUser { get; set; }
+        public string EditUser { get; set; }
+        public string Remark { get; set; }
+    }
+}

@@ -1,0 +1,71 @@
+using Plugin.Settings;
+using Plugin.Settings.Abstractions;
+
+namespace Demo
+{
+    public class Setting
+    {
+        static ISettings AppSettings
+        {
+            get
+            {
+                return CrossSettings.Current;
+            }
+        }
+        #region Setting Constants
+
+        //Setting Constant
+        const string UserNameKey = "UserName";
+        const string PassWordKey = "Password";
+        const string IDPhoneKey = "IDPhone";
+
+        #endregion
+        public static string UserName
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(UserNameKey, string.Empty);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(UserNameKey, value);
+            }
+        }
+
+        public static string Password
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(PassWordKey, string.Empty);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(PassWordKey, value);
+            }
+        }
+        public static string IDPhone
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(IDPhoneKey, string.Empty);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(IDPhoneKey, value);
+            }
+        }
+        public static void RemoveUserName()
+        {
+            AppSettings.Remove(UserNameKey);
+        }
+        public static void RemovePassword()
+        {
+            AppSettings.Remove(PassWordKey);
+        }
+
+        public static void RemoveIDPhone()
+        {
+            AppSettings.Remove(IDPhoneKey);
+        }
+    }
+}

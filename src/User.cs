@@ -1,0 +1,7 @@
+namespace Demo
+{
+    internal static class User
+    {
+        public static string UserName { get; set; }
+    }
+}
