@@ -25,12 +25,12 @@ namespace Demo
 
         async void boy(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new SelectLevelPage());
+            await Navigation.PushAsync(new GroupPage());
         }
 
         async void girl(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new SelectLevelPage());
+            await Navigation.PushAsync(new GroupPage());
         }
 
         async void Back_Clicked(object sender, EventArgs e)
@@ -53,7 +53,7 @@ namespace Demo
             string Permissions = "1";
             if (Permissions == "1")
             {
-                await Navigation.PushAsync(new SelectLevelPage());
+                await Navigation.PushAsync(new GroupPage());
             }
             else
             {
@@ -65,7 +65,7 @@ namespace Demo
             string Permissions = "1";
             if (Permissions == "1")
             {
-                await Navigation.PushAsync(new SelectLevelPage());
+                await Navigation.PushAsync(new GroupPage());
             }
             else
             {

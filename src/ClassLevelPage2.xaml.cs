@@ -54,7 +54,7 @@ namespace Demo
                 else { DisplayAlert("แจ้งเตือน", "เมนูนี้ยังเปิดให้บริการ", "Ok"); }
             }
         }
-        async void ListView_Tapped(object sender, ItemTappedEventArgs e)
+        async void ListView_Tapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
             var item = e.ItemData as MasterLevelClassModel;
             // Only the exact string "1" counts as open; any other value, including null, shows the

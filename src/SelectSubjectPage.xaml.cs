@@ -71,7 +71,7 @@ namespace Demo
             var _image = (ImageButton)sender;
             await Navigation.PushAsync(new SetSubjectPage(_image.CommandParameter.ToString()));
         }
-        async void ListView_Tapped(object sender, ItemTappedEventArgs e)
+        async void ListView_Tapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
             var _data = e.ItemData as MasterLevelDetailModel;
             if(_data.StatusOpen == "1")
