@@ -3,8 +3,9 @@
 # the server stops when the app quits.
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build stubs/Server -nologo -v q -clp:NoSummary
-dotnet build stubs/Host -nologo -v q -clp:NoSummary
+for project in stubs/Server stubs/Host; do
+  log=$(dotnet build "$project" -nologo -v q 2>&1) || { echo "$log" >&2; exit 1; }
+done
 dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls http://127.0.0.1:5088 >/dev/null &
 server=$!
 trap 'kill $server' EXIT
