@@ -33,6 +33,11 @@ namespace Demo.Host
 
         public Application App { get; private set; }
 
+        static Phone()
+        {
+            MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (page, alert) => current?.Opened(page, alert));
+        }
+
         Phone()
         {
             renderer = new Timer(_ => Platform.Ui.Post(__ => EnablePages(), null), null, 0, 50);
@@ -45,8 +50,6 @@ namespace Demo.Host
         public static Phone Start(Func<Page> page = null)
         {
             Platform.Init();
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName);
-            MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (page, alert) => current?.Opened(page, alert));
             current?.Dispose();
             var phone = current = new Phone();
             Platform.Ui.Invoke(() =>
@@ -180,20 +183,24 @@ namespace Demo.Host
 
         Page ShownPage() => App?.MainPage?.Navigation.NavigationStack.LastOrDefault() ?? App?.MainPage;
 
+        // The app's main page and the pages of its navigation stack.
+        IEnumerable<Page> Pages()
+        {
+            var main = App?.MainPage;
+            return main == null ? Enumerable.Empty<Page>() : new[] { main }.Concat(main.Navigation.NavigationStack);
+        }
+
         // What a renderer does for each page it shows: the page may now show alerts.
         void EnablePages()
         {
-            if (App?.MainPage == null)
-                return;
-            foreach (var page in new[] { App.MainPage }.Concat(App.MainPage.Navigation.NavigationStack))
+            foreach (var page in Pages())
                 page.IsPlatformEnabled = true;
         }
 
         void Opened(Page page, AlertArguments alert)
         {
             // Alerts of an app from an earlier start are not on this screen.
-            var main = App?.MainPage;
-            if (main == null || page != main && !main.Navigation.NavigationStack.Contains(page))
+            if (!Pages().Contains(page))
                 return;
             lock (alerts)
                 alerts.Add(alert);
