@@ -108,6 +108,10 @@ namespace Demo.Tests
             phone.Tap("backbutton");
             phone.WaitUntil(() => !(phone.Shown is LessonPage), "the page to close");
             Assert.Equal(MediaPlayerState.Stopped, CrossMediaManager.Current.State);
+
+            phone = Phone.Start(() => new ChooseQuizPage());
+            phone.Tap("media13.png");
+            phone.WaitFor<ChooseQuizDetailPage>();
         }
     }
 }
