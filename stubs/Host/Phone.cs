@@ -116,11 +116,8 @@ namespace Demo.Host
         {
             switch (Find(number))
             {
-                case Button button:
+                case IButtonController button:
                     button.SendClicked();
-                    break;
-                case ImageButton imageButton:
-                    imageButton.SendClicked();
                     break;
                 case View view:
                     foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
@@ -210,7 +207,7 @@ namespace Demo.Host
         {
             if (element == null || element is VisualElement visual && !visual.IsVisible)
                 return;
-            var tappable = element is Entry || element is Button || element is ImageButton
+            var tappable = element is Entry || element is IButtonController
                 || element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
             var text = Describe(element);
             if (text != null || tappable)
