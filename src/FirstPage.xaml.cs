@@ -77,7 +77,7 @@ namespace Demo
 
         private async void UserLogin()
         {
-            System.Threading.Thread.Sleep(1000);
+            await System.Threading.Tasks.Task.Delay(1000);
             // With no saved username or password, the server is never called.
             if (!string.IsNullOrEmpty(Setting.UserName) && (!string.IsNullOrEmpty(Setting.Password)))
             {

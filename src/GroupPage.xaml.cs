@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
@@ -74,8 +75,16 @@ namespace Demo
         async void Image_Clicked(object sender, EventArgs e)
         {
             var temp = (ImageButton)sender;
- 
-            await Navigation.PushAsync(new ClassLevelPage2(temp.CommandParameter.ToString()));
+            // The open status is checked as in ListView_Tapped, from the groups at tap time.
+            var Item = (await NetworkServices.GetMasterSubjectMain()).FirstOrDefault(c => c.SubjectMainID == temp.CommandParameter.ToString());
+            if (Item?.StatusOpen == "1")
+            {
+                await Navigation.PushAsync(new ClassLevelPage2(temp.CommandParameter.ToString()));
+            }
+            else
+            {
+                await DisplayAlert("แจ้งเตือน","เมนูนี้ยังเปิดให้บริการ","Ok");
+            }
         }
     }
 }

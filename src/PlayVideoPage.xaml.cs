@@ -35,13 +35,13 @@ namespace Demo
         /// </summary>
         private async void GetData()
         {
-            // The filter is lazy, and each ElementAt call below runs it again over the fetched
+            // The filter is lazy, and each lookup below runs it again over the fetched
             // list.
             var filtered = (await NetworkServices.GetMasterLesson(IDSubject))
             .Where(c => c.IDLesson == IDVideo);
-            // Expects at least one lesson whose IDLesson matches; with none, ElementAt(0) throws.
-            // Only the exact string "1" opens the lesson.
-            if (filtered.ElementAt(0).StatusOpen == "1")
+            // Only the exact string "1" opens the lesson; with no lesson whose IDLesson matches,
+            // the notice shows as for a closed one.
+            if (filtered.FirstOrDefault()?.StatusOpen == "1")
             {
                 await MediaManager.CrossMediaManager.Current.Play((filtered.ElementAt(0).URLVideo));
             }

@@ -1,5 +1,6 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
+using Xamarin.Essentials;
 
 namespace Demo
 {
@@ -36,11 +37,11 @@ namespace Demo
         {
             get
             {
-                return AppSettings.GetValueOrDefault(PassWordKey, string.Empty);
+                return SecureStorage.GetAsync(PassWordKey).Result ?? string.Empty;
             }
             set
             {
-                AppSettings.AddOrUpdateValue(PassWordKey, value);
+                SecureStorage.SetAsync(PassWordKey, value).Wait();
             }
         }
         public static string IDPhone
@@ -60,7 +61,9 @@ namespace Demo
         }
         public static void RemovePassword()
         {
+            // Also drops a password that an earlier version kept in the plain settings.
             AppSettings.Remove(PassWordKey);
+            SecureStorage.Remove(PassWordKey);
         }
 
         public static void RemoveIDPhone()

@@ -26,7 +26,7 @@ namespace Plugin.Settings
 
         public static ISettings Current => current.Value;
 
-        class FileSettings : ISettings
+        internal class FileSettings : ISettings
         {
             readonly string file;
             readonly Dictionary<string, string> values;

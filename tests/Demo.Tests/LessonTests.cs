@@ -50,10 +50,13 @@ namespace Demo.Tests
             phone.WaitUntil(() => !(phone.Shown is PlayVideoPage), "the page to close");
             Assert.Equal(MediaPlayerState.Stopped, CrossMediaManager.Current.State);
 
-            phone = Phone.Start(() => new PlayVideoPage("T312", "T312-2"));
-            Alert(phone, "แจ้งเตือน", "ไม่สามารถดูบทเรียนได้");
-            phone.WaitUntil(() => !(phone.Shown is PlayVideoPage), "the page to close");
-            Assert.Equal(MediaPlayerState.Stopped, CrossMediaManager.Current.State);
+            foreach (var closedOrMissing in new[] { "T312-2", "T312-9" })
+            {
+                phone = Phone.Start(() => new PlayVideoPage("T312", closedOrMissing));
+                Alert(phone, "แจ้งเตือน", "ไม่สามารถดูบทเรียนได้");
+                phone.WaitUntil(() => !(phone.Shown is PlayVideoPage), "the page to close");
+                Assert.Equal(MediaPlayerState.Stopped, CrossMediaManager.Current.State);
+            }
         }
 
         [Fact]

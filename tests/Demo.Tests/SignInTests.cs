@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Demo.Host;
 using Xunit;
@@ -44,6 +45,8 @@ namespace Demo.Tests
             Assert.Equal("", Setting.UserName);
 
             SaveSignIn("student1", "pass1");
+            Assert.DoesNotContain("pass1", File.ReadAllText(Path.Combine(
+                Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Plugin.Settings", "settings.json")));
             phone = Phone.Start();
             Alert(phone, "แจ้งเตือน", "Username นี้หมดอายุแล้ว ไม่สามารถเข้าใช้งานได้ กรุณาติดต่อผู้ให้บริการ");
             phone.WaitFor<LoginPage>();

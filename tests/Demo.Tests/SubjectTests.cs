@@ -44,6 +44,9 @@ namespace Demo.Tests
             var phone = Phone.Start(() => new GroupPage());
             WaitText(phone, "ImageButton group-math.png");
             Assert.Equal(2, Count(phone, "ImageButton group-"));
+            phone.Tap("group-thai.png");
+            Alert(phone, "แจ้งเตือน", Closed, "Ok");
+            Assert.IsType<GroupPage>(phone.Shown);
             phone.Tap("group-math.png");
             Assert.Equal("2", Field(phone.WaitFor<ClassLevelPage2>(), "SubjectMainID"));
         }
