@@ -43,11 +43,11 @@ namespace Demo
             // Fetches the level list again rather than reading ItemsSource, so the open status
             // comes from the service at tap time; the ImageButton's CommandParameter holds
             // IDLevelClass.
-            var status = ((await NetworkServices.GetMasterLevelClass()).Where(c=>c.IDLevelClass == btn.CommandParameter.ToString()));
+            var levels = (await NetworkServices.GetMasterLevelClass()).Where(c=>c.IDLevelClass == btn.CommandParameter.ToString());
             // An id missing from the fresh list does nothing, with no notice shown.
-            if (status.Count()>0)
+            if (levels.Count()>0)
             {
-                if (status.ElementAt(0).StatusOpen == "1")
+                if (levels.ElementAt(0).StatusOpen == "1")
                 {
                     await Navigation.PushAsync(new SelectSubjectPage2(SubjectMainID, btn.CommandParameter.ToString()));
                 }

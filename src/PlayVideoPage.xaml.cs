@@ -43,7 +43,7 @@ namespace Demo
             // the notice shows as for a closed one.
             if (filtered.FirstOrDefault()?.StatusOpen == "1")
             {
-                await MediaManager.CrossMediaManager.Current.Play((filtered.ElementAt(0).URLVideo));
+                await MediaManager.CrossMediaManager.Current.Play(filtered.ElementAt(0).URLVideo);
             }
             else
             {
