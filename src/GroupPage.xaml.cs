@@ -27,14 +27,13 @@ namespace Demo
         {
            
  
-            List<MasterSubjectMainModel> ContentMenuPS = new List<MasterSubjectMainModel>();
-            ContentMenuPS = await NetworkServices.GetMasterSubjectMain();
-            var ColItems = new ObservableCollection<Syncfusion.SfCarousel.XForms.SfCarouselItem>();
-            foreach (var item in ContentMenuPS)
+            List<MasterSubjectMainModel> groups = await NetworkServices.GetMasterSubjectMain();
+            var items = new ObservableCollection<Syncfusion.SfCarousel.XForms.SfCarouselItem>();
+            foreach (var item in groups)
             {
                
 
-                var Button = new ImageButton
+                var button = new ImageButton
                 {
                     Source = item.URLiCon,
                     Aspect = Aspect.AspectFit,
@@ -43,11 +42,11 @@ namespace Demo
                     BackgroundColor = Color.Transparent,
                     CommandParameter = item.SubjectMainID
                 };
-                Button.Clicked += Image_Clicked;
-                ColItems.Add(new Syncfusion.SfCarousel.XForms.SfCarouselItem { ItemContent = Button });
+                button.Clicked += Image_Clicked;
+                items.Add(new Syncfusion.SfCarousel.XForms.SfCarouselItem { ItemContent = button });
             }
 
-           carousel.ItemsSource = ColItems;
+           carousel.ItemsSource = items;
         }
         void Back_Clicked(object sender, EventArgs e)
         {
@@ -55,10 +54,10 @@ namespace Demo
         }
         async void ListView_Tapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
-            var Item = e.ItemData as MasterSubjectMainModel;
-            if (Item.StatusOpen == "1")
+            var group = e.ItemData as MasterSubjectMainModel;
+            if (group.StatusOpen == "1")
             {
-                await Navigation.PushAsync(new ClassLevelPage2(Item.SubjectMainID));
+                await Navigation.PushAsync(new ClassLevelPage2(group.SubjectMainID));
             }
             else
             {
@@ -68,18 +67,18 @@ namespace Demo
         }
         async void Subject_Clicked(object sender, EventArgs e)
         {
-            var temp = (ImageButton)sender;
+            var button = (ImageButton)sender;
        
-            await Navigation.PushAsync(new ClassLevelPage2(temp.CommandParameter.ToString()));
+            await Navigation.PushAsync(new ClassLevelPage2(button.CommandParameter.ToString()));
         }
         async void Image_Clicked(object sender, EventArgs e)
         {
-            var temp = (ImageButton)sender;
+            var button = (ImageButton)sender;
             // The open status is checked as in ListView_Tapped, from the groups at tap time.
-            var Item = (await NetworkServices.GetMasterSubjectMain()).FirstOrDefault(c => c.SubjectMainID == temp.CommandParameter.ToString());
-            if (Item?.StatusOpen == "1")
+            var group = (await NetworkServices.GetMasterSubjectMain()).FirstOrDefault(c => c.SubjectMainID == button.CommandParameter.ToString());
+            if (group?.StatusOpen == "1")
             {
-                await Navigation.PushAsync(new ClassLevelPage2(temp.CommandParameter.ToString()));
+                await Navigation.PushAsync(new ClassLevelPage2(button.CommandParameter.ToString()));
             }
             else
             {

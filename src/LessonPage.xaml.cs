@@ -79,8 +79,8 @@ namespace Demo
 
         private void Carousel_SelectionChanged(object sender, Syncfusion.SfCarousel.XForms.SelectionChangedEventArgs e)
         {
-            int selectednumber = (sender as Syncfusion.SfCarousel.XForms.SfCarousel).SelectedIndex;
-            DisplayAlert("SelectionChanged", "Carousel item:"+ selectednumber.ToString() + " has Selected", "Ok");
+            int selectedIndex = (sender as Syncfusion.SfCarousel.XForms.SfCarousel).SelectedIndex;
+            DisplayAlert("SelectionChanged", "Carousel item:"+ selectedIndex.ToString() + " has Selected", "Ok");
         }
 
         public class CarouselModel

@@ -95,7 +95,7 @@ namespace Demo
 
             IDPhone.Text = "ID " + Setting.IDPhone;
         }
-        private void SingUp_Clicked(object sender, EventArgs e)
+        private void SignUp_Clicked(object sender, EventArgs e)
         {
 
         }

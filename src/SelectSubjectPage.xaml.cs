@@ -42,11 +42,11 @@ namespace Demo
         {
             // The carousel is rebuilt from the server list each time the page is constructed; an
             // empty list leaves the carousel with no items.
-            var _selectSubject = await NetworkServices.GetMasterLevelDetail(IDLevelClass);
-            ObservableCollection<SfCarouselItem> _setSubjectItems = new ObservableCollection<SfCarouselItem>();
-            foreach (var item in _selectSubject)
+            var levels = await NetworkServices.GetMasterLevelDetail(IDLevelClass);
+            ObservableCollection<SfCarouselItem> items = new ObservableCollection<SfCarouselItem>();
+            foreach (var item in levels)
             {
-                var _imageButton = new ImageButton
+                var button = new ImageButton
                 {
                     Source = item.URLiCon,
                     Aspect = Aspect.AspectFit,
@@ -55,28 +55,28 @@ namespace Demo
                     BackgroundColor = Color.Transparent,
                     CommandParameter = item.IDLevel
                 };
-                _imageButton.Clicked += Image_Clicked;
-                _setSubjectItems.Add(new SfCarouselItem
+                button.Clicked += Image_Clicked;
+                items.Add(new SfCarouselItem
                 {
-                    ItemContent = _imageButton
+                    ItemContent = button
                 });
             }
             // Items are assigned once, after the loop, so the carousel receives the full set in a
             // single change.
-            carousel.ItemsSource = _setSubjectItems;
+            carousel.ItemsSource = items;
         }
 
         async void Subject_Clicked(object sender, EventArgs e)
         {
-            var _image = (ImageButton)sender;
-            await Navigation.PushAsync(new SetSubjectPage(_image.CommandParameter.ToString()));
+            var button = (ImageButton)sender;
+            await Navigation.PushAsync(new SetSubjectPage(button.CommandParameter.ToString()));
         }
         async void ListView_Tapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
-            var _data = e.ItemData as MasterLevelDetailModel;
-            if(_data.StatusOpen == "1")
+            var level = e.ItemData as MasterLevelDetailModel;
+            if(level.StatusOpen == "1")
             {
-                await Navigation.PushAsync(new SetSubjectPage(_data.IDLevel));
+                await Navigation.PushAsync(new SetSubjectPage(level.IDLevel));
             }
             else
             {

@@ -48,10 +48,10 @@ namespace Demo
 
         async void GetData() 
         {
-            var Listlevel = await NetworkServices.GetMasterLevelDetail(IDLevelClass);
-            ObservableCollection<SfCarouselItem> observableCollection = new ObservableCollection<SfCarouselItem>();
+            var levels = await NetworkServices.GetMasterLevelDetail(IDLevelClass);
+            ObservableCollection<SfCarouselItem> items = new ObservableCollection<SfCarouselItem>();
 
-            foreach (var item in Listlevel)
+            foreach (var item in levels)
             {
                 ImageButton img = new ImageButton();
                 img.Source = item.URLiCon;
@@ -64,7 +64,7 @@ namespace Demo
                 img.CommandParameter = item.IDLevel;
                 img.Clicked += Image_Clicked;
 
-                observableCollection.Add(new SfCarouselItem
+                items.Add(new SfCarouselItem
                 {
                     ItemContent = img
                 }) ;
@@ -72,7 +72,7 @@ namespace Demo
 
             // The carousel is given a new collection only after every item is built; an empty list
             // leaves it with no items.
-            carousel.ItemsSource = observableCollection;
+            carousel.ItemsSource = items;
         }
 
         async void Subject_Clicked(object sender, EventArgs e)

@@ -72,13 +72,13 @@ namespace Demo
             // Subjects are fetched again on each tap, so StatusOpen reflects the server at tap
             // time, not at page load.
             var results = await NetworkServices.GetMasterSubject(IDLevel);
-            var io = results.Where(c => c.IDSubject == btn.CommandParameter.ToString());
+            var matches = results.Where(c => c.IDSubject == btn.CommandParameter.ToString());
 
             // An id no longer returned by the server does nothing.
-            if (io.Count() > 0)
+            if (matches.Count() > 0)
             {
                 // Only the string "1" counts as open; anything else shows the notice.
-                if (io.ElementAt(0).StatusOpen == "1")
+                if (matches.ElementAt(0).StatusOpen == "1")
                 {
                     await Navigation.PushAsync(new LessonORExamPage(btn.CommandParameter.ToString()), true);
                 }
@@ -109,11 +109,11 @@ namespace Demo
             var btn = (ImageButton)sender;
 
             var results = await NetworkServices.GetMasterSubject(IDLevel);
-            var io = results.Where(c => c.IDSubject == btn.CommandParameter.ToString());
+            var matches = results.Where(c => c.IDSubject == btn.CommandParameter.ToString());
 
-            if (io.Count() > 0)
+            if (matches.Count() > 0)
             {
-                if (io.ElementAt(0).StatusOpen == "1")
+                if (matches.ElementAt(0).StatusOpen == "1")
                 {
                     await Navigation.PushAsync(new LessonORExamPage(btn.CommandParameter.ToString()), true);
                 }

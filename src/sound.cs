@@ -6,16 +6,16 @@ namespace Demo
     {
         public void playSound(string play)
         {
-            var let = CrossSimpleAudioPlayer.Current;
-            let.Load("audio1.mp3");
+            var player = CrossSimpleAudioPlayer.Current;
+            player.Load("audio1.mp3");
             if (play == "play")
             {
-                let.Play();
+                player.Play();
             }
             else
             {
                 
-                 let.Stop();
+                 player.Stop();
             }
         }
 
